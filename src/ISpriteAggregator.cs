@@ -4,6 +4,7 @@ using UnityEngine;
 // and objects mapping only a portion of the texture. 2 different items source their UVs from different places.
 public delegate string PathFromGUIDDelegate(string path);
 public delegate Object LoadAssetDelegate(string path, System.Type type);
+public delegate string GUIDFromPathDelegate(string path);
 
 public interface ISpriteAggregator
 {

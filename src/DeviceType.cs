@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum DeviceType
+{
+	iPhone, iPad
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum WoundType
+{
+	None, Blunt, Cut, Burn
+}
