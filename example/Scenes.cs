@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+// Builds in code what the engine would load: the play scene's controllers, the camera, the boss and the
+// weapon prefabs with the fields a designer sets. Say prints what the game did since the last call.
+public static class Scenes
+{
+	static readonly HashSet<GameObject> seen = new HashSet<GameObject>();
+	static int heard;
+
+	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(x, y, 0);
+		return go;
+	}
+
+	public static GameObject Prefab(string name) { return Host.Prefab(Obj(name)); }
+
+	public static AudioClip[] Clips(params string[] names) { return Array.ConvertAll(names, n => new AudioClip(n)); }
+
+	public static tk2dSprite Sprite(GameObject go, params string[] names)
+	{
+		tk2dSprite sprite = go.AddComponent<tk2dSprite>();
+		sprite.Collection = new tk2dSpriteCollectionData { spriteNames = names };
+		return sprite;
+	}
+
+	static BodyPart Part(GameObject boss, string name, BodyPart.TYPES type, float x, float y)
+	{
+		GameObject go = Obj(name, boss, x, y);
+		go.tag = "BodyPart";
+		go.AddComponent<Rigidbody>().mass = 5;
+		go.AddComponent<SphereCollider>();
+		BodyPart part = go.AddComponent<BodyPart>();
+		part.bodyPartType = type;
+		return part;
+	}
+
+	// The play scene: controllers, camera, a wall and the boss.
+	public static Boss World(int seed = 1)
+	{
+		Host.Clear();
+		UnityEngine.Random.seed = seed;
+		seen.Clear();
+		heard = 0;
+		GameObject controllers = Obj("Controllers");
+		GameObject scene = Obj("PlaySceneController", controllers);
+		GameController gc = scene.AddComponent<GameController>();
+		gc.ghTool = scene.AddComponent<GHUtility>();
+		gc.ghTool.sounds = Clips(Enum.GetNames(typeof(Sound)));
+		gc.coinPrefab = Prefab("Coin");
+		GameObject light = Obj("BrightLight", controllers);
+		Sprite(light, "brightLight").color = new Color(1, 1, 1, 0);
+		scene.AddComponent<ForegroundController>().brightLight = light;
+		GameObject camera = Obj("Main Camera");
+		camera.tag = "MainCamera";
+		camera.transform.position = new Vector3(0, 0, -10);
+		camera.AddComponent<Camera>();
+		Obj("Wall", null, 0, -8).AddComponent<Collider>().tag = "Wall";
+
+		GameObject bossObject = Obj("Boss");
+		Boss boss = bossObject.AddComponent<Boss>();
+		boss.head = Part(bossObject, "head", BodyPart.TYPES.HEAD, 0, 2);
+		boss.body = Part(bossObject, "body", BodyPart.TYPES.BODY, 0, 0);
+		boss.leftHand = Part(bossObject, "leftHand", BodyPart.TYPES.HAND, -1.5f, 0.5f);
+		boss.rightHand = Part(bossObject, "rightHand", BodyPart.TYPES.HAND, 1.5f, 0.5f);
+		boss.leftFoot = Part(bossObject, "leftFoot", BodyPart.TYPES.FOOT, -0.6f, -2);
+		boss.rightFoot = Part(bossObject, "rightFoot", BodyPart.TYPES.FOOT, 0.6f, -2);
+		boss.head.gameObject.AddComponent<GHDraggableObject>();
+		boss.body.gameObject.AddComponent<GHDraggableObject>();
+		Sprite(boss.head.gameObject, "head");
+		gc.currentBossRef = boss;
+		seen.UnionWith(All());
+		return boss;
+	}
+
+	// A weapon prefab (or a part of one, under parent) with a rigidbody, a collider and its sounds.
+	public static T Weapon<T>(string name, WeaponType type, GameObject parent = null) where T : WeaponScript
+	{
+		GameObject go = parent == null ? Prefab(name) : Obj(name, parent);
+		go.AddComponent<Rigidbody>();
+		go.AddComponent<SphereCollider>();
+		T weapon = go.AddComponent<T>();
+		weapon.weaponType = type;
+		weapon.creationSounds = Clips(name + "Created");
+		weapon.collideWallSounds = Clips(name + "HitsWall");
+		weapon.collideBossSounds = Clips(name + "HitsBoss");
+		weapon.explosionSounds = Clips(name + "Explodes");
+		weapon.explosionPrefabs = new[] { Prefab("Explosion"), Prefab("Explosion"), Prefab("Explosion") };
+		return weapon;
+	}
+
+	// Creates the weapon through the game's message, as the boss or the store would, and returns it.
+	public static GameObject Spawn(WeaponScript prefab, float x, float y, int level = 0)
+	{
+		GameController.instance.weaponPrefabs[(int)prefab.weaponType] = prefab.gameObject;
+		new MessageCreateWeapon(prefab.weaponType, level, new Vector3(x, y, 0), 0);
+		return Host.Roots.Last(g => g.name == prefab.name);
+	}
+
+	// A tank, spawned and started, on the world's device.
+	public static GameObject TankScene()
+	{
+		TankWeaponScript prefab = Weapon<TankWeaponScript>("Tank", WeaponType.Tank);
+		prefab.lastForever = true;
+		prefab.initialPosition = new Vector3(-9, -3, 0);
+		prefab.driveToPosition = new Vector3(-5, -3, 0);
+		prefab.shotsUntilRelaod = new[] { 3, 3, 3 };
+		prefab.timeBetweenShots = new[] { 0.5f, 0.5f, 0.5f };
+		prefab.prefabToShoot = Weapon<ArrowWeaponScript>("Arrow", WeaponType.Tank).gameObject;
+		prefab.GetComponent<SphereCollider>().center = new Vector3(0.2f, 0, 0);
+		GameObject body = Obj("TankBody", prefab.gameObject);
+		Sprite(body, "tankTreads0", "tankTreads1").gameObject.AddComponent<GHSpriteAnimationScript>();
+		Obj("TurretPosition", body, 0.3f, 0.5f);
+		Obj("Wheel", body, -0.5f, -0.4f).AddComponent<AutoRotate>();
+		GameObject gun = Obj("TankGun", Obj("GunRotationPointTransform", prefab.gameObject, 0.3f, 0.5f));
+		Obj("EndOfBarrelTransform", Obj("TankGunBarrel", gun, 0, 0.5f), 0, 0.5f);
+		GameObject tank = Spawn(prefab, 0, 0);
+		Host.Frame(0.02f);
+		return tank;
+	}
+
+	// A torture wheel of that level under the boss, with its ropes and bracket, spawned and started.
+	public static GameObject WheelScene(int level)
+	{
+		TortureWheelWeaponScript prefab = Weapon<TortureWheelWeaponScript>("TortureWheel", WeaponType.TortureWheel);
+		prefab.lastForever = true;
+		prefab.releaseTimeByLevel = new[] { 3f, 3f, 3f };
+		prefab.GetComponent<SphereCollider>().radius = 2;
+		string[] ropes = { "RopeLeftHand", "RopeRightHand", "RopeLeftFoot", "RopeRightFoot" };
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject rope = Obj(ropes[i], prefab.gameObject, i % 2 == 0 ? -1.2f : 1.2f, i < 2 ? 0.8f : -1.6f);
+			Sprite(rope, "tortureWheelRope0", "tortureWheelRope1", "tortureWheelRope2", "tortureWheelRope0Broken", "tortureWheelRope1Broken", "tortureWheelRope2Broken");
+			rope.AddComponent<Rigidbody>().isKinematic = true;
+			rope.AddComponent<FixedJoint>();
+		}
+		Sprite(Obj("Bracket", prefab.gameObject, 0, 1.6f), "bracket");
+		GameObject wheel = Spawn(prefab, 0, -0.5f, level);
+		Host.Frame(0.02f);
+		return wheel;
+	}
+
+	// Where a touch on this world point lands on the screen.
+	public static Vector3 Screen(float x, float y)
+	{
+		Camera camera = Camera.main;
+		float unit = 2 * camera.orthographicSize / UnityEngine.Screen.height;
+		return new Vector3(UnityEngine.Screen.width / 2f + x / unit, UnityEngine.Screen.height / 2f + y / unit, 0);
+	}
+
+	static List<GameObject> All() { return Host.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).ToList(); }
+
+	public static void Say(string what)
+	{
+		Boss boss = GameController.instance.currentBossRef;
+		List<GameObject> now = All();
+		IEnumerable<string> made = now.Where(g => !seen.Contains(g) && (g.transform.parent == null || seen.Contains(g.transform.parent.gameObject))).Select(g => g.name).ToList();
+		List<GameObject> goneList = seen.Where(g => !now.Contains(g)).ToList();
+		IEnumerable<string> gone = goneList.Where(g => !goneList.Exists(p => ReferenceEquals(p.transform, g.transform.parent))).Select(g => g.name).ToList();
+		IEnumerable<string> sounds = AudioSource.played.Skip(heard).Select(s => string.Format("{0}@({1:0.#},{2:0.#})", s.clip.name, s.position.x, s.position.y));
+		seen.UnionWith(now);
+		heard = AudioSource.played.Count;
+		Console.WriteLine("[{0:0.00}s] {1}\n   sounds: {2}\n   boss: health {3} {4}, coins {5}; made: {6}; gone: {7}", Time.time, what, string.Join(" ", sounds),
+			boss.health, boss.bossState, GameController.instance.coins, string.Join(" ", made), string.Join(" ", gone));
+	}
+}
