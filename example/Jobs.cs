@@ -5,11 +5,12 @@ using static Scenes;
 // the scripts did.
 public static class Jobs
 {
+	static void Print(string format, params object[] values) { System.Console.WriteLine("   " + format, values); }
+
 	public static void AudioRepeat()
 	{
 		World();
-		GameObject radio = Obj("Radio", null, 3, 1);
-		global::AudioRepeat repeat = radio.AddComponent<global::AudioRepeat>();
+		global::AudioRepeat repeat = Obj("Radio", null, 3, 1).AddComponent<global::AudioRepeat>();
 		repeat.repeatSound = Clips("radioBeep")[0];
 		repeat.playAtTransform = true;
 		Host.Run(1f);
@@ -25,28 +26,18 @@ public static class Jobs
 	public static void Kiss()
 	{
 		Boss boss = World();
-		KissWeaponScript kiss = Weapon<KissWeaponScript>("Kiss", WeaponType.Kiss);
-		kiss.kissRemainsPrefab = Prefab("KissMark");
-		kiss.explosionRadius = 1.5f;
-		kiss.explosionForce = 200;
-		kiss.torqueToOthers = 5;
-		Spawn(kiss, 0, 0.5f, 1);
+		Spawn(KissPrefab(), 0, 0.5f, 1);
 		Host.Frame(0.02f);
 		Say("a level-1 kiss spawned on the boss's body");
 		Color head = boss.head.GetComponent<tk2dSprite>().color;
-		System.Console.WriteLine("   kiss marks on the body: {0}; head tint ({1:0.00}, {2:0.00}, {3:0.00}); hand spin {4}", boss.body.transform.FindChild("KissMark") != null,
+		Print("kiss mark on the body: {0}; head tint ({1:0.00}, {2:0.00}, {3:0.00}); hand spin {4}", boss.body.transform.FindChild("KissMark") != null,
 			head.r, head.g, head.b, boss.leftHand.rigidbody.angularVelocity);
 	}
 
 	public static void Landmine()
 	{
 		Boss boss = World();
-		LandmineWeaponScript prefab = Weapon<LandmineWeaponScript>("Landmine", WeaponType.Landmine);
-		prefab.velocityToExplode = 25;
-		prefab.beebeepSound = Clips("beebeep")[0];
-		prefab.explosionRadius = 3;
-		prefab.explosionForce = 500;
-		prefab.willDetonateOtherObjects = true;
+		LandmineWeaponScript prefab = LandminePrefab();
 		GameObject mine = Spawn(prefab, 0.5f, -2.5f);
 		Spawn(prefab, 2.5f, -2.5f);
 		Host.Frame(0.02f);
@@ -59,7 +50,7 @@ public static class Jobs
 		Say("a hard hit on the foot while armed");
 		Host.Run(1.2f);
 		Say("1.1 s later");
-		System.Console.WriteLine("   body pushed to {0}", boss.body.rigidbody.velocity);
+		Print("body pushed to {0}", boss.body.rigidbody.velocity);
 		Spawn(prefab, -3, -3);
 		Host.Run(10.1f);
 		Say("a third mine left alone until its lifetime ran out");
@@ -68,60 +59,44 @@ public static class Jobs
 	public static void LauncherScript()
 	{
 		World();
-		GameObject gun = Obj("Launcher", null, -3, -2);
-		global::LauncherScript launcher = gun.AddComponent<global::LauncherScript>();
-		launcher.AMMO = new[] { 3, 3, 3 };
-		launcher.AMMO_RELOAD_TIME = new[] { 1f, 1f, 1f };
-		launcher.reloadSound = Clips("reload")[0];
-		launcher.bulletShellPrefab = Prefab("BulletShell");
-		launcher.bulletShellPrefab.AddComponent<Rigidbody>();
-		ParticleEmitter fire = Obj("GunFirePS1", gun).AddComponent<ParticleEmitter>();
+		global::LauncherScript launcher = Launcher();
 		Host.Frame(0.02f);
 		for (int shot = 1; shot <= 3; shot++)
 		{
 			bool reloads = launcher.DecrementAmmoAndReload();
 			launcher.FireLauncherAction();
-			System.Console.WriteLine("   shot {0}: empties the magazine {1}, reloading {2}", shot, reloads, launcher.IsReloadingAmmo());
+			Print("shot {0}: empties the magazine {1}, reloading {2}", shot, reloads, launcher.IsReloadingAmmo());
 		}
-		Host.Run(0.4f);
+		Host.Run(0.3f);
 		Say("three shots from a 3-round magazine, then 0.3 s");
 		Host.Run(1f);
 		launcher.RotateLauncher(new Vector3(1, 0, 0));
-		GameObject shell = launcher.PopBulletShell(gun.transform.position);
-		System.Console.WriteLine("   after 1 s reloading {0}; aimed right: turned {1:0}°; shell thrown {2}; gun-fire particles {3}",
-			launcher.IsReloadingAmmo(), gun.transform.rotation.eulerAngles.z, shell.rigidbody.velocity, fire.particleCount);
+		GameObject shell = launcher.PopBulletShell(launcher.transform.position);
+		Print("after 1 s reloading {0}; aimed right: turned {1:0}°; shell thrown {2}; gun-fire particles {3}", launcher.IsReloadingAmmo(),
+			launcher.transform.rotation.eulerAngles.z, shell.rigidbody.velocity, launcher.GetComponentInChildren<ParticleEmitter>().particleCount);
 	}
 
 	public static void MagnumLauncherScript()
 	{
 		World();
-		GameObject gun = Obj("Magnum", null, 3, -2);
-		gun.transform.localScale = new Vector3(-1, 1, 1);
-		Transform cylinder = Obj("magnumCylinder", gun).transform, trigger = Obj("magnumTrigger", gun).transform, hammer = Obj("magnumHammer", gun).transform;
-		global::MagnumLauncherScript magnum = gun.AddComponent<global::MagnumLauncherScript>();
+		global::MagnumLauncherScript magnum = Magnum(-1);
 		Host.Frame(0.02f);
 		magnum.FireLauncherAction();
-		for (int frame = 0; frame < 15; frame += 14)
+		foreach (float wait in new[] { 0.02f, 0.28f })
 		{
-			Host.Run(frame * 0.02f + 0.02f);
-			System.Console.WriteLine("   {0:0.00}s after firing a mirrored magnum: cylinder scale x {1:0.00}, trigger {2:0}°, hammer {3:0}°", frame * 0.02f + 0.02f,
-				cylinder.localScale.x, trigger.localRotation.eulerAngles.z, hammer.localRotation.eulerAngles.z);
+			Host.Run(wait);
+			Print("{0:0.00}s after firing a magnum facing left: cylinder scale x {1:0.00}, trigger {2:0}°, hammer {3:0}°", Time.time - 0.02f,
+				magnum.transform.FindChild("magnumCylinder").localScale.x, magnum.transform.FindChild("magnumTrigger").localRotation.eulerAngles.z,
+				magnum.transform.FindChild("magnumHammer").localRotation.eulerAngles.z);
 		}
 	}
 
 	public static void Lightning()
 	{
 		Boss boss = World();
-		LightningWeaponScript prefab = Weapon<LightningWeaponScript>("Lightning", WeaponType.Lightning);
-		prefab.LightningPrefab = Prefab("Strike");
-		prefab.BulletPrefab = Weapon<ArrowWeaponScript>("Bullet", WeaponType.Lightning).gameObject;
-		prefab.animationCoolDown = new[] { 0.5f, 0.4f, 0.3f };
-		prefab.showBrightLight = true;
-		GameObject bolt = Spawn(prefab, 0, -2.7f);
+		GameObject bolt = Spawn(LightningPrefab(), 0, -2.7f);
 		LightningWeaponScript lightning = bolt.GetComponent<LightningWeaponScript>();
-		GameObject crate = Obj("Crate", null, 3, -2);
-		crate.AddComponent<Rigidbody>();
-		crate.AddComponent<SphereCollider>();
+		GameObject crate = Crate();
 		Host.Frame(0.02f);
 		lightning.WeaponAction(Screen(0.6f, 1), TouchType.OnBegan);
 		Host.Frame(0.02f);
@@ -129,12 +104,12 @@ public static class Jobs
 		Host.Trigger(bolt.collider, boss.rightFoot.collider, true);
 		Host.Frame(0.02f);
 		Say("the strike touched the right foot");
-		System.Console.WriteLine("   body thrown {0}; bright light alpha {1}", boss.body.rigidbody.velocity, GameObject.Find("Controllers/BrightLight").GetComponent<tk2dSprite>().color.a);
+		Print("body thrown {0}; bright light alpha {1}", boss.body.rigidbody.velocity, GameObject.Find("Controllers/BrightLight").GetComponent<tk2dSprite>().color.a);
 		lightning.WeaponAction(Screen(3, 1), TouchType.OnMoved);
 		while (!bolt.collider.enabled) Host.Frame(0.02f);
 		Host.Trigger(bolt.collider, crate.collider, true);
 		Say("dragged over a crate: the next strike touched it");
-		System.Console.WriteLine("   crate thrown {0}", crate.rigidbody.velocity);
+		Print("crate thrown {0}", crate.rigidbody.velocity);
 		lightning.WeaponAction(Screen(3, 1), TouchType.OnEnded);
 		Host.Run(1f);
 		Say("touch ended, 1 s later");
@@ -143,17 +118,12 @@ public static class Jobs
 	public static void Machete()
 	{
 		Boss boss = World();
-		MacheteWeaponScript prefab = Weapon<MacheteWeaponScript>("Machete", WeaponType.Machete);
-		prefab.velocityToExplode = 25;
-		prefab.bloodPrefab = Prefab("Blood");
-		prefab.gameObject.AddComponent<GHDraggableObject>();
-		Obj("NoCut", prefab.gameObject, 0, -0.5f).AddComponent<SphereCollider>();
-		GameObject machete = Spawn(prefab, 1, 0);
+		GameObject machete = Spawn(MachetePrefab(), 1, 0);
 		Host.Frame(0.02f);
 		machete.GetComponent<GHDraggableObject>().isBeingDragged = true;
 		Host.Collide(machete, boss.body.gameObject, new Vector3(-6, 0, 0));
 		Say("a dragged machete cuts the body");
-		System.Console.WriteLine("   stuck by a joint: {0}", machete.GetComponent<FixedJoint>() != null);
+		Print("stuck by a joint: {0}", machete.GetComponent<FixedJoint>() != null);
 		Host.Run(0.4f);
 		machete.GetComponent<GHDraggableObject>().isBeingDragged = false;
 		Host.Collide(machete, boss.body.gameObject, new Vector3(-6, 0, 0));
@@ -167,18 +137,18 @@ public static class Jobs
 		Host.Collide(machete, boss.body.gameObject, new Vector3(-6, 0, 0));
 		Say("the third cut");
 		Host.Run(5.1f);
-		System.Console.WriteLine("   5 s later stuck by a joint: {0}", machete.GetComponent<FixedJoint>() != null);
+		Print("5 s later stuck by a joint: {0}", machete.GetComponent<FixedJoint>() != null);
 	}
 
 	public static void Tank()
 	{
 		Boss boss = World();
-		GameObject tank = TankScene();
+		GameObject tank = Spawn(TankPrefab(), 0, 0);
 		TankWeaponScript script = tank.GetComponent<TankWeaponScript>();
-		GameObject body = tank.transform.FindChild("TankBody").gameObject;
+		Host.Frame(0.02f);
 		Say("a tank drives in from " + tank.transform.position);
 		Host.Run(1.6f);
-		Say("1.6 s later it stands at " + tank.transform.position + ", treads turning: " + body.GetComponentInChildren<AutoRotate>().RotateFlag);
+		Say("1.6 s later it stands at " + tank.transform.position + ", treads turning: " + tank.GetComponentInChildren<AutoRotate>().RotateFlag);
 		for (int shot = 0; shot < 3; shot++)
 		{
 			script.WeaponAction(Screen(-7, -4), TouchType.OnBegan);
@@ -192,16 +162,22 @@ public static class Jobs
 		script.WeaponDeselectAction();
 		Host.Run(1.6f);
 		Say("deselected, it drove off");
+		GameController.instance.deviceType = DeviceType.iPad;
+		Spawn(TankPrefab(), 0, 0);
+		Host.Frame(0.02f);
+		Say("on an iPad a tank drives in from " + GameObject.Find("Tank").transform.position);
 	}
 
 	public static void TortureWheel()
 	{
 		Boss boss = World();
-		GameObject wheel = WheelScene(2);
+		GameObject wheel = Spawn(WheelPrefab(), 0, -0.5f, 2);
 		GHDraggableObject drag = boss.body.GetComponent<GHDraggableObject>();
-		System.Action<string> show = what => Say(what + string.Format("\n   limb joints {0}, left foot at {1}, rope {2} alpha {3}, bracket alpha {4}",
-			boss.GetComponentsInChildren<FixedJoint>().Length, boss.leftFoot.transform.position, wheel.GetComponentInChildren<tk2dSprite>().spriteId,
-			wheel.GetComponentInChildren<tk2dSprite>().color.a, wheel.transform.FindChild("Bracket").GetComponent<tk2dSprite>().color.a));
+		tk2dSprite rope = wheel.GetComponentInChildren<tk2dSprite>();
+		System.Action<string> show = what => Say(what + string.Format("\n   limb joints {0}, left foot at {1}, rope {2} alpha {3:0.00}, bracket alpha {4}",
+			boss.GetComponentsInChildren<FixedJoint>().Length, boss.leftFoot.transform.position, rope.Collection.spriteNames[rope.spriteId], rope.color.a,
+			wheel.transform.FindChild("Bracket").GetComponent<tk2dSprite>().color.a));
+		Host.Frame(0.02f);
 		show("a level-2 wheel");
 		drag.isBeingDragged = true;
 		Host.Trigger(wheel.collider, boss.body.collider, true);
@@ -230,11 +206,7 @@ public static class Jobs
 	public static void TruckBin()
 	{
 		Boss boss = World();
-		SpawnedTruckWeaponScirpt truck = Weapon<SpawnedTruckWeaponScirpt>("Truck", WeaponType.TruckBin);
-		truck.doesTruckStop = true;
-		truck.lastForever = true;
-		Weapon<TruckBinWeaponScript>("TruckBin", WeaponType.TruckBin, truck.gameObject).truckGO = truck.gameObject;
-		GameObject bin = Spawn(truck, 3, -2).transform.FindChild("TruckBin").gameObject;
+		GameObject bin = Spawn(TruckPrefab(), 3, -2).transform.FindChild("TruckBin").gameObject;
 		Host.Frame(0.02f);
 		Host.Collide(bin, boss.body.gameObject, new Vector3(-5, 0, 0));
 		Say("the stopped truck's bin hits the boss's body");
@@ -246,11 +218,7 @@ public static class Jobs
 	public static void ValentineCrapBear()
 	{
 		Boss boss = World();
-		ValentineCrapBearWeaponScript prefab = Weapon<ValentineCrapBearWeaponScript>("ValentineCrapBear", WeaponType.ValentineCrapBear);
-		prefab.velocityToExplode = 25;
-		prefab.maximumExplosionTimes = 2;
-		prefab.squeekSound = Clips("squeek")[0];
-		GameObject bear = Spawn(prefab, 0, -4);
+		GameObject bear = Spawn(BearPrefab(), 0, -4);
 		Host.Frame(0.02f);
 		bear.GetComponent<ValentineCrapBearWeaponScript>().InitialLaunch(Vector3.zero, 500);
 		Say("launched with no aim: flying " + bear.rigidbody.velocity);
@@ -268,14 +236,7 @@ public static class Jobs
 	public static void ValentineCrapBox()
 	{
 		Boss boss = World();
-		ValentineCrapBoxWeaponScript prefab = Weapon<ValentineCrapBoxWeaponScript>("ValentineCrapBox", WeaponType.ValentineCrapBox);
-		prefab.velocityToExplode = 25;
-		prefab.maximumExplosionTimes = 3;
-		prefab.chocolatePrefab = Prefab("Chocolate");
-		prefab.chocolatePrefab.AddComponent<Rigidbody>();
-		prefab.heartPrefab = Prefab("Heart");
-		prefab.heartPrefab.AddComponent<Rigidbody>();
-		GameObject box = Spawn(prefab, 0, -4);
+		GameObject box = Spawn(BoxPrefab(), 0, -4);
 		Host.Frame(0.02f);
 		box.GetComponent<ValentineCrapBoxWeaponScript>().InitialLaunch(new Vector3(0, 2, 0), 500);
 		Say("launched at the boss's head: flying " + box.rigidbody.velocity);
@@ -289,21 +250,14 @@ public static class Jobs
 		Host.Frame(0.02f);
 		Say("a hard hit on the body");
 		foreach (GameObject piece in Host.Roots)
-			if (piece.name == "Chocolate" || piece.name == "Heart") System.Console.WriteLine("   {0} at {1} flying {2}", piece.name, piece.transform.position, piece.rigidbody.velocity);
+			if (piece.name == "Chocolate" || piece.name == "Heart") Print("{0} at {1} flying {2}", piece.name, piece.transform.position, piece.rigidbody.velocity);
 	}
 
 	public static void Watermelon()
 	{
 		Boss boss = World(2);
-		WatermelonWeaponScript prefab = Weapon<WatermelonWeaponScript>("Watermelon", WeaponType.Watermelon);
-		prefab.velocityToExplode = 25;
-		Sprite(prefab.gameObject, "watermelon0", "watermelon1");
-		WeaponScript piece = Weapon<WeaponScript>("WatermelonPiece", WeaponType.WatermelonPiece);
-		Sprite(piece.gameObject, "watermelonPiece0", "watermelonPiece1", "watermelonPiece2");
-		GameController.instance.weaponPrefabs[(int)WeaponType.WatermelonPiece] = piece.gameObject;
-		GameObject melon = Spawn(prefab, 1, -1);
-		GameObject crate = Obj("Crate", null, 3, -2);
-		crate.AddComponent<Rigidbody>();
+		GameObject melon = Spawn(MelonPrefab(), 1, -1);
+		GameObject crate = Crate();
 		Host.Frame(0.02f);
 		Host.Collide(melon, crate, new Vector3(0, 6, 0));
 		Host.Collide(melon, GameObject.Find("Wall"), new Vector3(0, 6, 0));
@@ -314,7 +268,7 @@ public static class Jobs
 		Host.Collide(melon, boss.body.gameObject, new Vector3(-6, 0, 0));
 		Host.Frame(0.02f);
 		Say("another hard hit on the body");
-		foreach (GameObject p in Host.Roots)
-			if (p.name == "WatermelonPiece") System.Console.WriteLine("   piece at level {0}, sprite {1}", p.GetComponent<WeaponScript>().currentLevel, p.GetComponent<tk2dSprite>().spriteId);
+		foreach (GameObject piece in Host.Roots)
+			if (piece.name == "WatermelonPiece") Print("piece at level {0}, sprite {1}", piece.GetComponent<WeaponScript>().currentLevel, piece.GetComponent<tk2dSprite>().spriteId);
 	}
 }

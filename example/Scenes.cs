@@ -102,6 +102,95 @@ public static class Scenes
 		return Host.Roots.Last(g => g.name == prefab.name);
 	}
 
+	// The weapons' prefabs, with the fields a designer sets.
+	public static KissWeaponScript KissPrefab()
+	{
+		KissWeaponScript kiss = Weapon<KissWeaponScript>("Kiss", WeaponType.Kiss);
+		kiss.kissRemainsPrefab = Prefab("KissMark");
+		kiss.explosionRadius = 1.5f;
+		kiss.explosionForce = 200;
+		kiss.torqueToOthers = 5;
+		return kiss;
+	}
+
+	public static LandmineWeaponScript LandminePrefab()
+	{
+		LandmineWeaponScript mine = Weapon<LandmineWeaponScript>("Landmine", WeaponType.Landmine);
+		mine.velocityToExplode = 25;
+		mine.beebeepSound = Clips("beebeep")[0];
+		mine.explosionRadius = 3;
+		mine.explosionForce = 500;
+		mine.willDetonateOtherObjects = true;
+		return mine;
+	}
+
+	// A launcher in the scene, with its gun-fire particles; it starts on the next frame.
+	public static LauncherScript Launcher()
+	{
+		GameObject gun = Obj("Launcher", null, -3, -2);
+		LauncherScript launcher = gun.AddComponent<LauncherScript>();
+		launcher.AMMO = new[] { 3, 3, 3 };
+		launcher.AMMO_RELOAD_TIME = new[] { 1f, 1f, 1f };
+		launcher.reloadSound = Clips("reload")[0];
+		launcher.bulletShellPrefab = Prefab("BulletShell");
+		launcher.bulletShellPrefab.AddComponent<Rigidbody>();
+		Obj("GunFirePS1", gun).AddComponent<ParticleEmitter>();
+		return launcher;
+	}
+
+	// A magnum in the scene facing right (1) or left (-1), with its moving parts; it starts on the next frame.
+	public static MagnumLauncherScript Magnum(float facing)
+	{
+		GameObject gun = Obj("Magnum", null, 3, -2);
+		gun.transform.localScale = new Vector3(facing, 1, 1);
+		Obj("magnumCylinder", gun);
+		Obj("magnumTrigger", gun);
+		Obj("magnumHammer", gun);
+		return gun.AddComponent<MagnumLauncherScript>();
+	}
+
+	public static LightningWeaponScript LightningPrefab()
+	{
+		LightningWeaponScript lightning = Weapon<LightningWeaponScript>("Lightning", WeaponType.Lightning);
+		lightning.LightningPrefab = Prefab("Strike");
+		lightning.BulletPrefab = Weapon<ArrowWeaponScript>("Bullet", WeaponType.Lightning).gameObject;
+		lightning.animationCoolDown = new[] { 0.5f, 0.4f, 0.3f };
+		lightning.showBrightLight = true;
+		return lightning;
+	}
+
+	public static MacheteWeaponScript MachetePrefab()
+	{
+		MacheteWeaponScript machete = Weapon<MacheteWeaponScript>("Machete", WeaponType.Machete);
+		machete.velocityToExplode = 25;
+		machete.bloodPrefab = Prefab("Blood");
+		machete.gameObject.AddComponent<GHDraggableObject>();
+		Obj("NoCut", machete.gameObject, 0, -0.5f).AddComponent<SphereCollider>();
+		return machete;
+	}
+
+	// Treads run in the prefab, as it first drives in.
+	public static TankWeaponScript TankPrefab()
+	{
+		TankWeaponScript tank = Weapon<TankWeaponScript>("Tank", WeaponType.Tank);
+		tank.lastForever = true;
+		tank.initialPosition = new Vector3(-9, -3, 0);
+		tank.driveToPosition = new Vector3(-5, -3, 0);
+		tank.shotsUntilRelaod = new[] { 3, 3, 3 };
+		tank.timeBetweenShots = new[] { 0.5f, 0.5f, 0.5f };
+		tank.prefabToShoot = Weapon<ArrowWeaponScript>("Arrow", WeaponType.Tank).gameObject;
+		tank.GetComponent<SphereCollider>().center = new Vector3(0.2f, 0, 0);
+		GameObject body = Obj("TankBody", tank.gameObject);
+		Sprite(body, "tankTreads0", "tankTreads1").gameObject.AddComponent<GHSpriteAnimationScript>().isAnimating = true;
+		Obj("TurretPosition", body, 0.3f, 0.5f);
+		AutoRotate wheel = Obj("Wheel", body, -0.5f, -0.4f).AddComponent<AutoRotate>();
+		wheel.RotateFlag = true;
+		wheel.rotateSpeedZ = 90;
+		GameObject gun = Obj("TankGun", Obj("GunRotationPointTransform", tank.gameObject, 0.3f, 0.5f));
+		Obj("EndOfBarrelTransform", Obj("TankGunBarrel", gun, 0, 0.5f), 0, 0.5f);
+		return tank;
+	}
+
 	// A tank, spawned and started, on the world's device.
 	public static GameObject TankScene()
 	{
@@ -124,25 +213,74 @@ public static class Scenes
 		return tank;
 	}
 
-	// A torture wheel of that level under the boss, with its ropes and bracket, spawned and started.
-	public static GameObject WheelScene(int level)
+	public static TortureWheelWeaponScript WheelPrefab()
 	{
-		TortureWheelWeaponScript prefab = Weapon<TortureWheelWeaponScript>("TortureWheel", WeaponType.TortureWheel);
-		prefab.lastForever = true;
-		prefab.releaseTimeByLevel = new[] { 3f, 3f, 3f };
-		prefab.GetComponent<SphereCollider>().radius = 2;
+		TortureWheelWeaponScript wheel = Weapon<TortureWheelWeaponScript>("TortureWheel", WeaponType.TortureWheel);
+		wheel.lastForever = true;
+		wheel.releaseTimeByLevel = new[] { 3f, 3f, 3f };
+		wheel.GetComponent<SphereCollider>().radius = 2;
 		string[] ropes = { "RopeLeftHand", "RopeRightHand", "RopeLeftFoot", "RopeRightFoot" };
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject rope = Obj(ropes[i], prefab.gameObject, i % 2 == 0 ? -1.2f : 1.2f, i < 2 ? 0.8f : -1.6f);
+			GameObject rope = Obj(ropes[i], wheel.gameObject, i % 2 == 0 ? -1.2f : 1.2f, i < 2 ? 0.8f : -1.6f);
 			Sprite(rope, "tortureWheelRope0", "tortureWheelRope1", "tortureWheelRope2", "tortureWheelRope0Broken", "tortureWheelRope1Broken", "tortureWheelRope2Broken");
 			rope.AddComponent<Rigidbody>().isKinematic = true;
 			rope.AddComponent<FixedJoint>();
 		}
-		Sprite(Obj("Bracket", prefab.gameObject, 0, 1.6f), "bracket");
-		GameObject wheel = Spawn(prefab, 0, -0.5f, level);
-		Host.Frame(0.02f);
+		Sprite(Obj("Bracket", wheel.gameObject, 0, 1.6f), "bracket");
 		return wheel;
+	}
+
+	// The truck with its bin.
+	public static SpawnedTruckWeaponScirpt TruckPrefab()
+	{
+		SpawnedTruckWeaponScirpt truck = Weapon<SpawnedTruckWeaponScirpt>("Truck", WeaponType.TruckBin);
+		truck.doesTruckStop = true;
+		truck.lastForever = true;
+		Weapon<TruckBinWeaponScript>("TruckBin", WeaponType.TruckBin, truck.gameObject).truckGO = truck.gameObject;
+		return truck;
+	}
+
+	public static ValentineCrapBearWeaponScript BearPrefab()
+	{
+		ValentineCrapBearWeaponScript bear = Weapon<ValentineCrapBearWeaponScript>("ValentineCrapBear", WeaponType.ValentineCrapBear);
+		bear.velocityToExplode = 25;
+		bear.maximumExplosionTimes = 2;
+		bear.squeekSound = Clips("squeek")[0];
+		return bear;
+	}
+
+	public static ValentineCrapBoxWeaponScript BoxPrefab()
+	{
+		ValentineCrapBoxWeaponScript box = Weapon<ValentineCrapBoxWeaponScript>("ValentineCrapBox", WeaponType.ValentineCrapBox);
+		box.velocityToExplode = 25;
+		box.maximumExplosionTimes = 3;
+		box.chocolatePrefab = Prefab("Chocolate");
+		box.chocolatePrefab.AddComponent<Rigidbody>();
+		box.heartPrefab = Prefab("Heart");
+		box.heartPrefab.AddComponent<Rigidbody>();
+		return box;
+	}
+
+	// The watermelon, with the pieces it breaks into registered as their weapon type.
+	public static WatermelonWeaponScript MelonPrefab()
+	{
+		WatermelonWeaponScript melon = Weapon<WatermelonWeaponScript>("Watermelon", WeaponType.Watermelon);
+		melon.velocityToExplode = 25;
+		Sprite(melon.gameObject, "watermelon0", "watermelon1");
+		WeaponScript piece = Weapon<WeaponScript>("WatermelonPiece", WeaponType.WatermelonPiece);
+		Sprite(piece.gameObject, "watermelonPiece0", "watermelonPiece1", "watermelonPiece2");
+		GameController.instance.weaponPrefabs[(int)WeaponType.WatermelonPiece] = piece.gameObject;
+		return melon;
+	}
+
+	// A light loose object.
+	public static GameObject Crate()
+	{
+		GameObject crate = Obj("Crate", null, 3, -2);
+		crate.AddComponent<Rigidbody>();
+		crate.AddComponent<SphereCollider>();
+		return crate;
 	}
 
 	// Where a touch on this world point lands on the screen.
@@ -163,6 +301,7 @@ public static class Scenes
 		List<GameObject> goneList = seen.Where(g => !now.Contains(g)).ToList();
 		IEnumerable<string> gone = goneList.Where(g => !goneList.Exists(p => ReferenceEquals(p.transform, g.transform.parent))).Select(g => g.name).ToList();
 		IEnumerable<string> sounds = AudioSource.played.Skip(heard).Select(s => string.Format("{0}@({1:0.#},{2:0.#})", s.clip.name, s.position.x, s.position.y));
+		seen.Clear();
 		seen.UnionWith(now);
 		heard = AudioSource.played.Count;
 		Console.WriteLine("[{0:0.00}s] {1}\n   sounds: {2}\n   boss: health {3} {4}, coins {5}; made: {6}; gone: {7}", Time.time, what, string.Join(" ", sounds),

@@ -61,18 +61,15 @@ public class JobTests
 	public void MagnumTurnsItsTriggerAndBackMirroredWhenFacingLeft(float facing, float triggerAfterOneFrame)
 	{
 		World();
-		GameObject gun = Obj("Magnum");
-		gun.transform.localScale = new Vector3(facing, 1, 1);
-		Transform cylinder = Obj("magnumCylinder", gun).transform, trigger = Obj("magnumTrigger", gun).transform, hammer = Obj("magnumHammer", gun).transform;
-		gun.AddComponent<MagnumLauncherScript>();
+		MagnumLauncherScript magnum = Magnum(facing);
 		Host.Frame(0.02f);
-		gun.GetComponent<MagnumLauncherScript>().FireLauncherAction();
+		magnum.FireLauncherAction();
 		Host.Frame(0.02f);
-		Assert.Equal(triggerAfterOneFrame, trigger.localRotation.eulerAngles.z, 1);
+		Assert.Equal(triggerAfterOneFrame, magnum.transform.FindChild("magnumTrigger").localRotation.eulerAngles.z, 1);
 		Host.Run(0.3f);
-		Assert.Equal(0, trigger.localRotation.eulerAngles.z % 360, 1);
-		Assert.Equal(0, hammer.localRotation.eulerAngles.z % 360, 1);
-		Assert.Equal(-facing, cylinder.localScale.x);
+		Assert.Equal(0, magnum.transform.FindChild("magnumTrigger").localRotation.eulerAngles.z % 360, 1);
+		Assert.Equal(0, magnum.transform.FindChild("magnumHammer").localRotation.eulerAngles.z % 360, 1);
+		Assert.Equal(-facing, magnum.transform.FindChild("magnumCylinder").localScale.x);
 	}
 
 	[Fact]
@@ -103,16 +100,18 @@ public class JobTests
 	{
 		Jobs.Tank();
 		Assert.Equal(3, Count("Arrow"));
-		Assert.Equal(4, Heard("TankCreated"));
+		Assert.Equal(4 + 1, Heard("TankCreated"));
 		Assert.Equal(99, TheBoss.health);
-		Assert.Equal(0, Count("Tank"));
+		Assert.Equal(1, Count("Tank"));
+		Assert.Equal(-3.5f, GameObject.Find("Tank").transform.position.y);
 	}
 
 	[Fact]
 	public void TortureWheelStrapsTheHeldBossAndFreesItWhenDraggedAgain()
 	{
 		World();
-		GameObject wheel = WheelScene(2);
+		GameObject wheel = Spawn(WheelPrefab(), 0, -0.5f, 2);
+		Host.Frame(0.02f);
 		GHDraggableObject drag = TheBoss.body.GetComponent<GHDraggableObject>();
 		drag.isBeingDragged = true;
 		Host.Trigger(wheel.collider, TheBoss.body.collider, true);
