@@ -26,11 +26,10 @@ public class GameController : MonoBehaviour {
 	/// <summary>
 	/// Leaves a mark (kiss, blood, fruit) at position, stuck to parent, scaled by scale.
 	/// </summary>
-	public GameObject CreateFruitRemains(GameObject prefab, Transform parent, Vector3 position, float scale)
+	public void CreateFruitRemains(GameObject prefab, Transform parent, Vector3 position, float scale)
 	{
 		GameObject remains = Instantiate(prefab, position, Quaternion.identity) as GameObject;
 		remains.transform.localScale = remains.transform.localScale * scale;
 		remains.transform.parent = parent;
-		return remains;
 	}
 }

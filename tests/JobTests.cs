@@ -29,6 +29,7 @@ public class JobTests
 		Assert.Equal(2, GameController.instance.coins);
 		Assert.NotNull(TheBoss.body.transform.FindChild("KissMark"));
 		Assert.True(TheBoss.head.GetComponent<tk2dSprite>().color.g < 1);
+		Assert.True(TheBoss.leftHand.rigidbody.angularVelocity.z > 0 && TheBoss.body.rigidbody.velocity.y < 0);
 		Assert.Equal(1, Heard("KissCreated"));
 	}
 
@@ -81,6 +82,7 @@ public class JobTests
 		Assert.Equal(10, TheBoss.body.rigidbody.velocity.y);
 		Assert.Equal(10, GameObject.Find("Crate").rigidbody.velocity.y);
 		Assert.Equal(1, Count("Bullet"));
+		Assert.True(GameObject.Find("Lightning").transform.position == new Vector3(3, -2.7f, -0.54f));
 		Assert.Equal(0, GameObject.Find("Controllers/BrightLight").GetComponent<tk2dSprite>().color.a);
 	}
 

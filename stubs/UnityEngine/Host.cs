@@ -127,6 +127,7 @@ namespace UnityEngine
 				copies[c] = k;
 			}
 			go.transform = go.GetComponent<Transform>();
+			go.transform.parentTransform = null;
 			go.transform.children = new List<Transform>();
 			foreach (Transform child in source.transform.children) go.transform.Adopt(Copy(child.gameObject, copies).transform);
 			return go;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration }
 
 	public class Rigidbody : Component
 	{
@@ -16,9 +16,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			if (isKinematic) return;
-			if (mode == ForceMode.Force || mode == ForceMode.Impulse) force = force / mass;
-			velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * step : force;
+			if (!isKinematic) velocity += (mode == ForceMode.Force ? force / mass : force) * step;
 		}
 
 		public void AddTorque(float x, float y, float z)

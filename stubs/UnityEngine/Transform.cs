@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Transform : Component
 	{
-		Transform parentTransform;
+		internal Transform parentTransform;
 		Quaternion local = Quaternion.identity;
 		internal List<Transform> children = new List<Transform>();
 
