@@ -191,28 +191,7 @@ public static class Scenes
 		return tank;
 	}
 
-	// A tank, spawned and started, on the world's device.
-	public static GameObject TankScene()
-	{
-		TankWeaponScript prefab = Weapon<TankWeaponScript>("Tank", WeaponType.Tank);
-		prefab.lastForever = true;
-		prefab.initialPosition = new Vector3(-9, -3, 0);
-		prefab.driveToPosition = new Vector3(-5, -3, 0);
-		prefab.shotsUntilRelaod = new[] { 3, 3, 3 };
-		prefab.timeBetweenShots = new[] { 0.5f, 0.5f, 0.5f };
-		prefab.prefabToShoot = Weapon<ArrowWeaponScript>("Arrow", WeaponType.Tank).gameObject;
-		prefab.GetComponent<SphereCollider>().center = new Vector3(0.2f, 0, 0);
-		GameObject body = Obj("TankBody", prefab.gameObject);
-		Sprite(body, "tankTreads0", "tankTreads1").gameObject.AddComponent<GHSpriteAnimationScript>();
-		Obj("TurretPosition", body, 0.3f, 0.5f);
-		Obj("Wheel", body, -0.5f, -0.4f).AddComponent<AutoRotate>();
-		GameObject gun = Obj("TankGun", Obj("GunRotationPointTransform", prefab.gameObject, 0.3f, 0.5f));
-		Obj("EndOfBarrelTransform", Obj("TankGunBarrel", gun, 0, 0.5f), 0, 0.5f);
-		GameObject tank = Spawn(prefab, 0, 0);
-		Host.Frame(0.02f);
-		return tank;
-	}
-
+	// A torture wheel with its four ropes and its bracket.
 	public static TortureWheelWeaponScript WheelPrefab()
 	{
 		TortureWheelWeaponScript wheel = Weapon<TortureWheelWeaponScript>("TortureWheel", WeaponType.TortureWheel);
