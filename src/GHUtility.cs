@@ -67,14 +67,18 @@ public class GHUtility : MonoBehaviour {
 		Tween(time, f => { if (t) t.localRotation = Quaternion.Euler(Vector3.Lerp(from, target, f)); });
 	}
 	
+	// The fade last started on each sprite; an older fade stops writing once it is replaced.
+	System.Collections.Generic.Dictionary<tk2dBaseSprite, object> fades = new System.Collections.Generic.Dictionary<tk2dBaseSprite, object>();
+	
 	/// <summary>
-	/// Sets the sprite's alpha, at once when time is 0.
+	/// Sets the sprite's alpha, at once when time is 0, in place of any fade still running on it.
 	/// </summary>
 	public void FadeTo(GameObject go, float alpha, float time)
 	{
 		tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
 		float from = sprite.color.a;
-		Tween(time, f => sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, from + (alpha - from) * f));
+		object fade = fades[sprite] = new object();
+		Tween(time, f => { if (fades[sprite] == fade) sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, from + (alpha - from) * f); });
 	}
 	
 	public void setNewColor(tk2dBaseSprite sprite, Color color)

@@ -148,7 +148,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void TortureWheelFreesTheBossWhenItsTimeRunsOutAndWhenItIsDestroyed()
+	public void TortureWheelFreesTheBossWhenItsTimeRunsOutAndWhenItIsDestroyedAndShowsTheRopesOfAQuickRestrap()
 	{
 		World();
 		GameObject wheel = Spawn(WheelPrefab(), 0, -0.5f, 0);
@@ -163,7 +163,14 @@ public class RuleTests
 			Host.Frame(0.02f);
 			Assert.Equal(4, TheBoss.GetComponentsInChildren<FixedJoint>().Length);
 			Assert.Equal(0, wheel.transform.FindChild("Bracket").GetComponent<tk2dSprite>().color.a);
-			if (strap == 0) Host.Run(3f); else Object.Destroy(wheel);
+			if (strap == 0) Host.Run(3f);
+			else
+			{
+				// Strapped again within a second of being freed: the old fade-out must not hide the new ropes.
+				Host.Run(1f);
+				Assert.Equal(1, wheel.transform.FindChild("RopeLeftFoot").GetComponent<tk2dSprite>().color.a);
+				Object.Destroy(wheel);
+			}
 			Host.Frame(0.02f);
 			Assert.Empty(TheBoss.GetComponentsInChildren<FixedJoint>());
 		}
