@@ -1,8 +1,8 @@
 using UnityEngine;
 using static Scenes;
 
-// One scene a job of JOBS.md, in its order: the example plays the player and the physics, and prints what
-// the scripts did.
+// One scene a job, in the order README.md lists them: the example plays the player and the physics,
+// and prints what the scripts did.
 public static class Jobs
 {
 	static void Print(string format, params object[] values) { System.Console.WriteLine("   " + format, values); }
@@ -270,5 +270,7 @@ public static class Jobs
 		Say("another hard hit on the body");
 		foreach (GameObject piece in Host.Roots)
 			if (piece.name == "WatermelonPiece") Print("piece at level {0}, sprite {1}", piece.GetComponent<WeaponScript>().currentLevel, piece.GetComponent<tk2dSprite>().spriteId);
+		Host.Collide(GameObject.Find("WatermelonPiece"), boss.body.gameObject, new Vector3(-3, 0, 0));
+		Say("a piece hits the body");
 	}
 }

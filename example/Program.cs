@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-// Runs one job's scene by name (as in JOBS.md, less "WeaponScript"), or each in turn.
+// Runs one job's scene by name (one of those README.md lists), or each in turn.
 public static class Program
 {
 	public static void Main(string[] args)

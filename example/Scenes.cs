@@ -249,6 +249,9 @@ public static class Scenes
 		Sprite(melon.gameObject, "watermelon0", "watermelon1");
 		WeaponScript piece = Weapon<WeaponScript>("WatermelonPiece", WeaponType.WatermelonPiece);
 		Sprite(piece.gameObject, "watermelonPiece0", "watermelonPiece1", "watermelonPiece2");
+		// Pieces come at the melon's level + 3, so levels 0 to 5.
+		piece.damage = new[] { 1f, 2f, 3f, 4f, 5f, 6f };
+		piece.coinsPerHit = new[] { 1f, 2f, 3f, 4f, 5f, 6f };
 		GameController.instance.weaponPrefabs[(int)WeaponType.WatermelonPiece] = piece.gameObject;
 		return melon;
 	}

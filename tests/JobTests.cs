@@ -6,7 +6,7 @@ using static Scenes;
 // The engine stand-in is one static scene, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of JOBS.md, through the example's scene for it.
+// One test a job (README.md lists them), through the example's scene for it.
 public class JobTests
 {
 	public static int Heard(string clip) { return AudioSource.played.Count(s => s.clip.name == clip); }
@@ -163,10 +163,10 @@ public class JobTests
 	}
 
 	[Fact]
-	public void WatermelonCracksThenExplodesIntoTwoPieces()
+	public void WatermelonCracksThenExplodesIntoTwoPiecesThatHurtTheBoss()
 	{
 		Jobs.Watermelon();
-		Assert.Equal(99, TheBoss.health);
+		Assert.Equal(99 - 4, TheBoss.health);
 		Assert.Equal(0, Count("Watermelon"));
 		Assert.Equal(new[] { 3, 3 }, Host.Roots.Where(g => g.name == "WatermelonPiece").Select(g => g.GetComponent<WeaponScript>().currentLevel));
 		Assert.Equal(2, Heard("WatermelonHitsBoss"));
