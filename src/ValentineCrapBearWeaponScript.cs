@@ -81,7 +81,7 @@ public class ValentineCrapBearWeaponScript : MeleeWeaponScript {
 							explosionCoolDownTimer = explosionCoolDown;
 							
 							explosionCount++;
-							if(explosionCount >= maximumExplosionTimes)
+							if(maximumExplosionTimes != -1 && explosionCount >= maximumExplosionTimes)
 							{
 								DestroyWeapon();
 							}

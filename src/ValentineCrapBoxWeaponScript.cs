@@ -58,7 +58,7 @@ public class ValentineCrapBoxWeaponScript : MeleeWeaponScript {
 							explosionCoolDownTimer = explosionCoolDown;
 							
 							explosionCount++;
-							if(explosionCount >= maximumExplosionTimes)
+							if(maximumExplosionTimes != -1 && explosionCount >= maximumExplosionTimes)
 							{
 								// Bursting spawns the sweets and then destroys the weapon.
 								DoChocolateExplosion();
@@ -69,7 +69,7 @@ public class ValentineCrapBoxWeaponScript : MeleeWeaponScript {
 							explosionCoolDownTimer = explosionCoolDown;
 							
 							explosionCount++;
-							if(explosionCount >= maximumExplosionTimes)
+							if(maximumExplosionTimes != -1 && explosionCount >= maximumExplosionTimes)
 							{
 								DoChocolateExplosion();
 							}
