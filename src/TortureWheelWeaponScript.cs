@@ -113,11 +113,14 @@ public class TortureWheelWeaponScript : WeaponScript {
 	}
 	
 	protected void OnTriggerEnter(Collider icollider){
-		// Any collider sets this, not only boss parts.
-		bossInTriggerZone = true;
+		// Only the boss's parts count, so other objects in the trigger do not put it in range.
+		if (icollider.tag == "BodyPart")
+			bossInTriggerZone = true;
 	}
 	
 	protected void OnTriggerExit(Collider iCollider){
+		if (iCollider.tag != "BodyPart")
+			return;
 		// Exiting while dragged also clears the hold progress, so re-entering starts the timer
 		// again.
 		if (iCollider.GetComponent<GHDraggableObject>() != null && iCollider.GetComponent<GHDraggableObject>().isBeingDragged) {
