@@ -116,7 +116,8 @@ public class LandmineWeaponScript : FruitWeaponScript {
 			Vector3 fixedPos = gameObject.transform.position;
             if (destroyAnimationInFrontOfBoss)
 		        fixedPos.z = -0.54f;
-			Instantiate(GetCurrentExplosionPrefab(), fixedPos, Quaternion.identity);		
+			if (GetCurrentExplosionPrefab() != null)
+				Instantiate(GetCurrentExplosionPrefab(), fixedPos, Quaternion.identity);		
 			GHUtility.PlaySound(explosionSounds, transform.position);
 		}
 		Destroy(gameObject);
