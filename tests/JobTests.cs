@@ -116,7 +116,12 @@ public class JobTests
 		Host.Frame(0.02f);
 		GHDraggableObject drag = TheBoss.body.GetComponent<GHDraggableObject>();
 		drag.isBeingDragged = true;
+		Collider wall = GameObject.Find("Wall").collider;
+		Host.Trigger(wheel.collider, wall, true);
+		Host.Run(0.2f);
+		Assert.Empty(TheBoss.GetComponentsInChildren<FixedJoint>());
 		Host.Trigger(wheel.collider, TheBoss.body.collider, true);
+		Host.Trigger(wheel.collider, wall, false);
 		Host.Run(0.2f);
 		Assert.Equal(4, TheBoss.GetComponentsInChildren<FixedJoint>().Length);
 		Vector3 rope = wheel.transform.FindChild("RopeLeftFoot").position;
@@ -149,6 +154,11 @@ public class JobTests
 		Assert.Equal(2, Heard("squeek"));
 		Assert.Equal(3f, AudioSource.played.First(s => s.clip.name == "squeek").volume);
 		Assert.Equal(0, Count("ValentineCrapBear"));
+		GameObject endless = Spawn(BearPrefab(), 0, -4);
+		endless.GetComponent<ValentineCrapBearWeaponScript>().maximumExplosionTimes = -1;
+		Host.Collide(endless, TheBoss.body.gameObject, new Vector3(0, 6, 0));
+		Host.Frame(0.02f);
+		Assert.Equal(1, Count("ValentineCrapBear"));
 	}
 
 	[Fact]
@@ -160,6 +170,11 @@ public class JobTests
 		Assert.All(sweets, s => Assert.True(s.rigidbody.velocity.y > 0));
 		Assert.Equal(0, Count("ValentineCrapBox"));
 		Assert.Equal(99, TheBoss.health);
+		GameObject endless = Spawn(BoxPrefab(), 0, -4);
+		endless.GetComponent<ValentineCrapBoxWeaponScript>().maximumExplosionTimes = -1;
+		Host.Collide(endless, GameObject.Find("Wall"), new Vector3(0, -6, 0));
+		Host.Frame(0.02f);
+		Assert.Equal(1, Count("ValentineCrapBox"));
 	}
 
 	[Fact]
