@@ -65,9 +65,9 @@ public class LandmineWeaponScript : FruitWeaponScript {
 		GHUtility.PlaySound(explosionSounds[0]);
 		
 		Collider[] colliders		= Physics.OverlapSphere(iPosition, iRadius);			//  identify any nearby collidable object
-		// Despite its name, this flag makes the boss take damage only once per explosion even when
-		// several body parts are inside the radius.
-		bool notHavingDetonated = false;
+		// The boss takes damage only once per explosion even when several body parts are inside the
+		// radius.
+		bool bossDamaged = false;
 		foreach (Collider col in colliders)
 		{
 		     if (!(bool)col){
@@ -75,10 +75,10 @@ public class LandmineWeaponScript : FruitWeaponScript {
 		      if (col.rigidbody)
 		      {
 				col.rigidbody.AddExplosionForce(iPower, iPosition, iRadius, iUpwardMult);
-				if (!notHavingDetonated && col.tag == "BodyPart")
+				if (!bossDamaged && col.tag == "BodyPart")
 				{
 					SendBossDamage(collision);
-					notHavingDetonated = true;
+					bossDamaged = true;
 				}
 		      }
               // Every collider in range is detonated, with or without a rigidbody.
