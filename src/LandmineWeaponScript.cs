@@ -70,7 +70,7 @@ public class LandmineWeaponScript : FruitWeaponScript {
 		bool bossDamaged = false;
 		foreach (Collider col in colliders)
 		{
-		     if (!(bool)col){
+		     if (!col){
 		       continue;}
 		      if (col.rigidbody)
 		      {

@@ -157,9 +157,7 @@ public class LightningWeaponScript : WeaponScript {
 	    }
 		if (isDraging) {
 
-			Vector3 unFlippedPos = iTouchEndedPosition;
-
-			Vector3 worldPos	 = GameController.instance.ghTool.GetWorldPos(unFlippedPos);
+			Vector3 worldPos	 = GameController.instance.ghTool.GetWorldPos(iTouchEndedPosition);
 			worldPos.x += dragOffset.x;
 			// The bolt follows the finger only along x; its height is pinned to -2.7 plus the
 			// offset, at a fixed depth.

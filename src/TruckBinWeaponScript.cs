@@ -29,9 +29,8 @@ public class TruckBinWeaponScript : WeaponScript {
 			{
 				hasSpawnedCoins = true;
 				
-				// Constructing the message is what triggers the coins; the variable itself is
-				// never read.
-				MessageCreateCoins msg = new MessageCreateCoins(10f, gameObject.transform);
+				// Constructing the message is what drops the coins.
+				new MessageCreateCoins(10f, gameObject.transform);
 			}
 			DoExplosion(explosionRadius, explosionForce, explosionUpwardMult, collision.transform.position, collision.gameObject);
 			

@@ -75,7 +75,7 @@ public class ValentineCrapBearWeaponScript : MeleeWeaponScript {
 							BodyPart aBP = collision.gameObject.GetComponent<BodyPart>();
 							// Constructing the message sends the attack; hits pay 40% of
 							// coinsPerHit.
-							MessageAttackBoss newAttackBoss = new MessageAttackBoss(aBP, damage[currentLevel], weaponType, woundType, (coinsPerHit[currentLevel] * 0.4f), criticalMultiplier);
+							new MessageAttackBoss(aBP, damage[currentLevel], weaponType, woundType, (coinsPerHit[currentLevel] * 0.4f), criticalMultiplier);
 							GHUtility.PlaySound(collideBossSounds, transform.position);
 							DoExplosion(explosionRadius, explosionForce, explosionUpwardMult, this.gameObject.transform.position);
 							explosionCoolDownTimer = explosionCoolDown;

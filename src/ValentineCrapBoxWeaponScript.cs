@@ -52,7 +52,7 @@ public class ValentineCrapBoxWeaponScript : MeleeWeaponScript {
 						{
 							
 							BodyPart aBP = collision.gameObject.GetComponent<BodyPart>();
-							MessageAttackBoss newAttackBoss = new MessageAttackBoss(aBP, damage[currentLevel], weaponType, woundType, (coinsPerHit[currentLevel] * 0.4f), criticalMultiplier);
+							new MessageAttackBoss(aBP, damage[currentLevel], weaponType, woundType, (coinsPerHit[currentLevel] * 0.4f), criticalMultiplier);
 							GHUtility.PlaySound(collideBossSounds, transform.position);
 							DoExplosion(explosionRadius, explosionForce, explosionUpwardMult, this.gameObject.transform.position);
 							explosionCoolDownTimer = explosionCoolDown;
