@@ -54,9 +54,9 @@ public class MagnumLauncherScript : LauncherScript
 	{
 		if (magnumCylinder == null)
 		{
-			Transform tempGO  = gameObject.transform.FindChild("magnumCylinder");
-			if (tempGO != null) 
-			   magnumCylinder = tempGO.gameObject;
+			Transform cylinderTransform  = gameObject.transform.FindChild("magnumCylinder");
+			if (cylinderTransform != null) 
+			   magnumCylinder = cylinderTransform.gameObject;
 		}
 		
 		if (magnumCylinder != null) {
@@ -72,9 +72,9 @@ public class MagnumLauncherScript : LauncherScript
 	{
 		if (magnumTrigger == null)
 		{
-			Transform tempGO  = gameObject.transform.FindChild("magnumTrigger");
-			if (tempGO != null) 
-			   magnumTrigger = tempGO.gameObject;
+			Transform triggerTransform  = gameObject.transform.FindChild("magnumTrigger");
+			if (triggerTransform != null) 
+			   magnumTrigger = triggerTransform.gameObject;
 		}
 		
 		if (magnumTrigger != null) {
@@ -90,9 +90,9 @@ public class MagnumLauncherScript : LauncherScript
 	{
 		if (magnumHammer == null)
 		{
-			Transform tempGO  = gameObject.transform.FindChild("magnumHammer");
-			if (tempGO != null) 
-			   magnumHammer = tempGO.gameObject;
+			Transform hammerTransform  = gameObject.transform.FindChild("magnumHammer");
+			if (hammerTransform != null) 
+			   magnumHammer = hammerTransform.gameObject;
 		}
 		
 		if (magnumHammer != null) {
