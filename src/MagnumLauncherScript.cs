@@ -82,7 +82,7 @@ public class MagnumLauncherScript : LauncherScript
 			if (orientation == -1) rotateAmount = 40;
 			GHUtility.RotateTo(magnumTrigger, new Vector3(0,0,rotateAmount), 0.2f);
 			yield return new WaitForSeconds(0.02f);
-			GHUtility.RotateTo(magnumTrigger, new Vector3(0,0,0), 0.2f);
+			GHUtility.RotateTo(magnumTrigger, Vector3.zero, 0.2f);
 		}
 	}
 	
@@ -101,7 +101,7 @@ public class MagnumLauncherScript : LauncherScript
 			if (orientation == -1) rotateAmount = 140;
 			GHUtility.RotateTo(magnumHammer, new Vector3(0,0,rotateAmount), 0.1f);
 			yield return new WaitForSeconds(0.03f);
-			GHUtility.RotateTo(magnumHammer, new Vector3(0,0,0), 0.1f);
+			GHUtility.RotateTo(magnumHammer, Vector3.zero, 0.1f);
 		}
 	}
 }
