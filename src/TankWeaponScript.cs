@@ -33,7 +33,7 @@ public class TankWeaponScript : WeaponScript {
 	private bool directionFlag = false;
 	
 	public float levelThreeBigTime = 0.8f;
-	private int levelThreeTimer;
+	private int levelThreeShotCounter;
 	
 	public float rotateLeftMaximum = 15f;
 	public float rotateRightMaximum = 160f;
@@ -238,11 +238,11 @@ public class TankWeaponScript : WeaponScript {
 			
 			if(currentLevel == 2)
 			{
-				levelThreeTimer++;
-				if(levelThreeTimer >= 3)
+				levelThreeShotCounter++;
+				if(levelThreeShotCounter >= 3)
 				{
 					betweenShotsTimer = levelThreeBigTime;
-					levelThreeTimer = 0;
+					levelThreeShotCounter = 0;
 				}
 			}
 			
