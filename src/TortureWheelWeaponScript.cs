@@ -145,7 +145,7 @@ public class TortureWheelWeaponScript : WeaponScript {
 			if (j.name == "RopeLeftFoot"){
 				// Each limb is snapped to its rope position, keeping its own z, and rotated to
 				// match; the feet get an extra 90 degrees.
-				Vector3 temp = j.transform.position;;
+				Vector3 temp = j.transform.position;
 				temp.z = GameController.instance.currentBossRef.leftFoot.gameObject.transform.position.z;
 				GameController.instance.currentBossRef.leftFoot.gameObject.transform.position = temp;
 				Quaternion addRotation = Quaternion.AngleAxis(90, Vector3.forward);
@@ -156,21 +156,21 @@ public class TortureWheelWeaponScript : WeaponScript {
 			} else if (j.name == "RopeRightFoot"){
 				Quaternion addRotation = Quaternion.AngleAxis(90, Vector3.forward);
 				GameController.instance.currentBossRef.rightFoot.gameObject.transform.rotation = j.transform.rotation * addRotation;
-				Vector3 temp = j.transform.position;;
+				Vector3 temp = j.transform.position;
 				temp.z = GameController.instance.currentBossRef.rightFoot.gameObject.transform.position.z;
 				GameController.instance.currentBossRef.rightFoot.gameObject.transform.position = temp;
 				GameController.instance.currentBossRef.rightFoot.gameObject.AddComponent(typeof(FixedJoint));
 				GameController.instance.currentBossRef.rightFoot.gameObject.GetComponent<FixedJoint>().connectedBody = j.rigidbody;
 				
 			} else if (j.name == "RopeLeftHand"){
-				Vector3 temp = j.transform.position;;
+				Vector3 temp = j.transform.position;
 				temp.z = GameController.instance.currentBossRef.leftHand.gameObject.transform.position.z;
 				GameController.instance.currentBossRef.leftHand.gameObject.transform.position = temp;
 				GameController.instance.currentBossRef.leftHand.gameObject.transform.rotation = j.transform.rotation;
 				GameController.instance.currentBossRef.leftHand.gameObject.AddComponent(typeof(FixedJoint));
 				GameController.instance.currentBossRef.leftHand.gameObject.GetComponent<FixedJoint>().connectedBody = j.rigidbody;
 			} else if (j.name == "RopeRightHand"){
-				Vector3 temp = j.transform.position;;
+				Vector3 temp = j.transform.position;
 				temp.z = GameController.instance.currentBossRef.rightHand.gameObject.transform.position.z;
 				GameController.instance.currentBossRef.rightHand.gameObject.transform.position = temp;
 				GameController.instance.currentBossRef.rightHand.gameObject.transform.rotation = j.transform.rotation;
